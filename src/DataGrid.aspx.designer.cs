@@ -1,0 +1,15 @@
+namespace DataGrid_Demo
+{
+    public partial class DataGrid
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.Repeater rptr;
+        protected global::System.Web.UI.WebControls.DataGrid dgProductN;
+        protected global::System.Web.UI.WebControls.Label CurrentPage;
+        protected global::System.Web.UI.WebControls.Label TotalPages;
+        protected global::System.Web.UI.WebControls.Label lblalpha;
+        protected global::System.Web.UI.WebControls.LinkButton PrevPage;
+        protected global::System.Web.UI.WebControls.LinkButton Nextbtn;
+        protected global::System.Web.UI.WebControls.Label lblError;
+    }
+}

@@ -1,0 +1,132 @@
+using System;
+using System.Linq;
+using System.Web;
+using System.Data;
+using System.Data.SqlClient;
+
+namespace DataGrid_Demo
+{
+    public class Products
+    {
+        public SqlConnection conn = null;
+
+        public void OpenConnection()
+        {
+
+            if (conn == null)
+            {
+                string _connStr = "Data Source=203.0.113.30;Initial Catalog=Example_RA;User ID=<db-user>;Password=<db-password>";
+
+                conn = new SqlConnection(_connStr);
+                conn.Open();
+            }
+        }
+
+        public void CloseConnection()
+        {
+
+            if (conn != null)
+            {
+                conn.Close();
+                conn = null;
+            }
+
+
+
+        }
+
+        public void UpdateProduct(int ProducttID, string PName, int Price)
+        {
+
+            OpenConnection();
+            SqlCommand cmd;
+
+
+            cmd = new SqlCommand("Update Product set Name=@Name, Price=@Price Where ProductID=" + ProducttID + "", conn);
+            cmd.Parameters.AddWithValue("@Name", (object)PName ?? string.Empty);
+            cmd.Parameters.AddWithValue("@Price", Price);
+
+            cmd.ExecuteNonQuery();
+
+            CloseConnection();
+
+
+        }
+
+
+        public void DeleteProduct(int id)
+        {
+            OpenConnection();
+            SqlCommand cmd = new SqlCommand("Delete  from Product where ProductID=" + id + "", conn);
+            cmd.ExecuteNonQuery();
+            CloseConnection();
+        }
+
+
+        public int GetTotalRows()
+        {
+            OpenConnection();
+            SqlCommand cmd = new SqlCommand("Select count(*) from Product ", conn);
+            int count = Convert.ToInt32(cmd.ExecuteScalar().ToString());
+
+            CloseConnection();
+            return count;
+        }
+        public int GetTotalRowsFilterByAlpha(string alpha)
+        {
+           
+            OpenConnection();
+            SqlCommand cmd = new SqlCommand("Select count(*) from Product where Name like @alpha ", conn);
+            cmd.Parameters.AddWithValue("@alpha", (object)alpha ?? string.Empty);
+            int count = Convert.ToInt32(cmd.ExecuteScalar().ToString());
+
+
+            CloseConnection();
+            return count;
+        }
+        public DataSet GetFiveProducts(int StartID, int EndID)
+        {
+            OpenConnection();
+            DataSet ds = new DataSet();
+
+            SqlDataAdapter da;
+            da = new SqlDataAdapter("SELECT TOP 5 * " +
+                    " FROM( " +
+                        " SELECT ProductID,Name,Price,ROW_NUMBER() OVER (ORDER BY ProductID) AS ROW_NUMBER " +
+                        "  FROM Product" +
+                          ") AS a" +
+                    " WHERE ROW_NUMBER >= " + StartID + " and ROW_NUMBER <=" + EndID + " order by Name", conn);
+
+            da.Fill(ds, "Product");
+            CloseConnection();
+            return ds;
+           
+        }
+        public DataSet GetFiveProductsFilterByAlphabets(int StartID, int EndID, string alpha)
+        {
+            OpenConnection();
+            DataSet ds = new DataSet();
+
+            SqlDataAdapter da;
+            da = new SqlDataAdapter("SELECT TOP 5 * " +
+                    " FROM( " +
+
+                         " SELECT ProductID,Name,Price,ROW_NUMBER() OVER (ORDER BY ProductID) AS ROW_NUMBER " +
+                       "  FROM Product where Name like @alpha" +
+
+                          ") AS a" +
+                    " WHERE ROW_NUMBER >= " + StartID + " and ROW_NUMBER <=" + EndID + " "
+
+                , conn);
+            da.SelectCommand.Parameters.AddWithValue("@alpha", (object)alpha ?? string.Empty);
+
+            da.Fill(ds, "Product");
+            CloseConnection();
+            return ds;
+
+        }
+
+
+
+    }
+}
