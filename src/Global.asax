@@ -1,0 +1,1 @@
+<%@ Application Codebehind="Global.asax.cs" Inherits="DataGrid_Demo.Global" Language="C#" %>
