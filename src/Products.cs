@@ -3,6 +3,7 @@ using System.Linq;
 using System.Web;
 using System.Data;
 using System.Data.SqlClient;
+using System.Configuration;
 
 namespace DataGrid_Demo
 {
@@ -15,7 +16,7 @@ namespace DataGrid_Demo
 
             if (conn == null)
             {
-                string _connStr = "Data Source=203.0.113.30;Initial Catalog=Example_RA;User ID=<db-user>;Password=<db-password>";
+                string _connStr = ConfigurationManager.ConnectionStrings["Example_RA"].ConnectionString;
 
                 conn = new SqlConnection(_connStr);
                 conn.Open();
