@@ -121,6 +121,7 @@ namespace DataGrid_Demo
         protected void dgProductN_CancelCommand(object source, DataGridCommandEventArgs e)
         {
             dgProductN.EditItemIndex = -1;
+            _currentPageNumber = int.Parse(CurrentPage.Text);
             BindfiveProducts(_currentPageNumber, pagesize);
         }
 

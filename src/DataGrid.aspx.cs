@@ -28,7 +28,7 @@ namespace DataGrid_Demo
             pagesize = dgProductN.PageSize;
             if (!IsPostBack)
             {
-                object letterFilter = ViewState[ToString() + "_letterFilter"];
+                object letterFilter = ViewState[ToString() + "_LetterFilter"];
                 if (letterFilter != null)
                     _letterFilter = (string)letterFilter;
                 else
@@ -193,6 +193,7 @@ namespace DataGrid_Demo
         {
             dgProductN.EditItemIndex = -1;
             alpha = lblalpha.Text;
+            _currentPageNumber = int.Parse(CurrentPage.Text);
             BindfiveProducts(_currentPageNumber, pagesize, alpha);
         }
 
