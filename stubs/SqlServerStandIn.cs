@@ -196,16 +196,9 @@ namespace DataGrid_Demo.Stubs
             if (type == 0x26)
             {
                 r.ReadByte();
-                switch (r.ReadByte())
-                {
-                    case 0: return null;
-                    case 1: return (int)r.ReadByte();
-                    case 2: return (int)r.ReadInt16();
-                    case 4: return r.ReadInt32();
-                    default: return r.ReadInt64();
-                }
+                return r.ReadByte() == 0 ? (object)null : r.ReadInt32();
             }
-            if (type == 0xE7 || type == 0xEF)
+            if (type == 0xE7)
             {
                 r.ReadUInt16();
                 r.ReadBytes(5);
@@ -253,33 +246,31 @@ namespace DataGrid_Demo.Stubs
             return reply.ToArray();
         }
 
-        // Each column goes as int (Int32 where every value fits), bigint, float or nvarchar.
+        // Each column goes as int (Int32, as the pages cast the keys) or as nvarchar.
         static void WriteResult(BinaryWriter w, SqliteDataReader reader, List<object[]> rows)
         {
-            char[] kinds = new char[reader.FieldCount];
+            bool[] numbers = new bool[reader.FieldCount];
             w.Write((byte)0x81); // COLMETADATA
-            w.Write((ushort)kinds.Length);
-            for (int i = 0; i < kinds.Length; i++)
+            w.Write((ushort)numbers.Length);
+            for (int i = 0; i < numbers.Length; i++)
             {
                 Type type = reader.GetFieldType(i);
                 foreach (object[] row in rows)
                     if (!(row[i] is DBNull))
                         type = row[i].GetType();
-                kinds[i] = KindOf(type);
-                if (kinds[i] == 'I' && rows.Exists(row => row[i] is long && ((long)row[i] > int.MaxValue || (long)row[i] < int.MinValue)))
-                    kinds[i] = 'L';
+                numbers[i] = type == typeof(int) || type == typeof(long);
                 w.Write(0u);
                 w.Write((ushort)0x0001);
-                if (kinds[i] == 'S')
+                if (numbers[i])
+                {
+                    w.Write((byte)0x26);
+                    w.Write((byte)4);
+                }
+                else
                 {
                     w.Write((byte)0xE7);
                     w.Write((ushort)8000);
                     w.Write(Collation);
-                }
-                else
-                {
-                    w.Write((byte)(kinds[i] == 'F' ? 0x6D : 0x26));
-                    w.Write((byte)(kinds[i] == 'I' ? 4 : 8));
                 }
                 byte[] name = Encoding.Unicode.GetBytes(reader.GetName(i));
                 w.Write((byte)(name.Length / 2));
@@ -288,49 +279,26 @@ namespace DataGrid_Demo.Stubs
             foreach (object[] row in rows)
             {
                 w.Write((byte)0xD1); // ROW
-                for (int i = 0; i < kinds.Length; i++)
+                for (int i = 0; i < numbers.Length; i++)
                 {
-                    object value = row[i];
-                    if (kinds[i] == 'S')
-                    {
-                        if (value is DBNull)
-                        {
-                            w.Write((ushort)0xFFFF);
-                            continue;
-                        }
-                        byte[] text = Encoding.Unicode.GetBytes(Convert.ToString(value));
-                        w.Write((ushort)text.Length);
-                        w.Write(text);
-                    }
-                    else if (value is DBNull)
+                    if (numbers[i] && row[i] is DBNull)
                         w.Write((byte)0);
-                    else if (kinds[i] == 'I')
+                    else if (numbers[i])
                     {
                         w.Write((byte)4);
-                        w.Write(Convert.ToInt32(value));
+                        w.Write(Convert.ToInt32(row[i]));
                     }
-                    else if (kinds[i] == 'L')
-                    {
-                        w.Write((byte)8);
-                        w.Write(Convert.ToInt64(value));
-                    }
+                    else if (row[i] is DBNull)
+                        w.Write((ushort)0xFFFF);
                     else
                     {
-                        w.Write((byte)8);
-                        w.Write(Convert.ToDouble(value));
+                        byte[] text = Encoding.Unicode.GetBytes(Convert.ToString(row[i]));
+                        w.Write((ushort)text.Length);
+                        w.Write(text);
                     }
                 }
             }
             WriteDone(w, 0x10, rows.Count);
-        }
-
-        static char KindOf(Type type)
-        {
-            if (type == typeof(int) || type == typeof(long) || type == typeof(short) || type == typeof(byte))
-                return 'I';
-            if (type == typeof(double) || type == typeof(float) || type == typeof(decimal))
-                return 'F';
-            return 'S';
         }
 
         static void WriteError(BinaryWriter w, string message)
