@@ -16,7 +16,7 @@ namespace DataGrid_Demo
         public int pagesize;
         public int _totalRecords;
         public int _totalPages;
-       public static int numberDiv;
+       public int numberDiv { get { return (int)(ViewState["numberDiv"] ?? 0); } set { ViewState["numberDiv"] = value; } }
         public DataTable dt = new DataTable();
         Products product = new Products();
         protected string _letterFilter;

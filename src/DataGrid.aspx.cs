@@ -17,7 +17,7 @@ namespace DataGrid_Demo
         public int _totalRecords;
         public int _totalPages;
         public string alpha = "%";
-        public static int numberDiv;
+        public int numberDiv { get { return (int)(ViewState["numberDiv"] ?? 0); } set { ViewState["numberDiv"] = value; } }
         public DataTable dt = new DataTable();
         Products product = new Products();
         protected string _letterFilter;
@@ -26,14 +26,13 @@ namespace DataGrid_Demo
         protected void Page_Load(object sender, EventArgs e)
         {
             pagesize = dgProductN.PageSize;
+            object letterFilter = ViewState[ToString() + "_LetterFilter"];
+            if (letterFilter != null)
+                _letterFilter = (string)letterFilter;
+            else
+                _letterFilter = "All";
             if (!IsPostBack)
             {
-                object letterFilter = ViewState[ToString() + "_LetterFilter"];
-                if (letterFilter != null)
-                    _letterFilter = (string)letterFilter;
-                else
-                    _letterFilter = "All";
-
                 BindfiveProducts(_currentPageNumber, pagesize, alpha);
             }
         }

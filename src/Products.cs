@@ -47,9 +47,14 @@ namespace DataGrid_Demo
             cmd.Parameters.AddWithValue("@Name", (object)PName ?? string.Empty);
             cmd.Parameters.AddWithValue("@Price", Price);
 
-            cmd.ExecuteNonQuery();
-
-            CloseConnection();
+            try
+            {
+                cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                CloseConnection();
+            }
 
 
         }
@@ -59,8 +64,14 @@ namespace DataGrid_Demo
         {
             OpenConnection();
             SqlCommand cmd = new SqlCommand("Delete  from Product where ProductID=" + id + "", conn);
-            cmd.ExecuteNonQuery();
-            CloseConnection();
+            try
+            {
+                cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                CloseConnection();
+            }
         }
 
 
@@ -68,10 +79,15 @@ namespace DataGrid_Demo
         {
             OpenConnection();
             SqlCommand cmd = new SqlCommand("Select count(*) from Product ", conn);
-            int count = Convert.ToInt32(cmd.ExecuteScalar().ToString());
-
-            CloseConnection();
-            return count;
+            try
+            {
+                int count = Convert.ToInt32(cmd.ExecuteScalar().ToString());
+                return count;
+            }
+            finally
+            {
+                CloseConnection();
+            }
         }
         public int GetTotalRowsFilterByAlpha(string alpha)
         {
@@ -79,11 +95,15 @@ namespace DataGrid_Demo
             OpenConnection();
             SqlCommand cmd = new SqlCommand("Select count(*) from Product where Name like @alpha ", conn);
             cmd.Parameters.AddWithValue("@alpha", (object)alpha ?? string.Empty);
-            int count = Convert.ToInt32(cmd.ExecuteScalar().ToString());
-
-
-            CloseConnection();
-            return count;
+            try
+            {
+                int count = Convert.ToInt32(cmd.ExecuteScalar().ToString());
+                return count;
+            }
+            finally
+            {
+                CloseConnection();
+            }
         }
         public DataSet GetFiveProducts(int StartID, int EndID)
         {
@@ -98,8 +118,14 @@ namespace DataGrid_Demo
                           ") AS a" +
                     " WHERE ROW_NUMBER >= " + StartID + " and ROW_NUMBER <=" + EndID + " order by Name", conn);
 
-            da.Fill(ds, "Product");
-            CloseConnection();
+            try
+            {
+                da.Fill(ds, "Product");
+            }
+            finally
+            {
+                CloseConnection();
+            }
             return ds;
            
         }
@@ -121,8 +147,14 @@ namespace DataGrid_Demo
                 , conn);
             da.SelectCommand.Parameters.AddWithValue("@alpha", (object)alpha ?? string.Empty);
 
-            da.Fill(ds, "Product");
-            CloseConnection();
+            try
+            {
+                da.Fill(ds, "Product");
+            }
+            finally
+            {
+                CloseConnection();
+            }
             return ds;
 
         }
