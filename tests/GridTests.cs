@@ -40,10 +40,8 @@ namespace DataGrid_Demo.Tests
             int[] once = browser.Click("Price").Rows().Select(row => int.Parse(row[1])).ToArray();
             int[] twice = browser.Click("Price").Rows().Select(row => int.Parse(row[1])).ToArray();
             Assert.Equal(5, once.Length);
-            Assert.Equal(once.OrderBy(p => p), twice.OrderBy(p => p));
-            // The order alternates on every sort, whichever came first.
-            int[] ascending = once.OrderBy(p => p).ToArray();
-            Assert.True(once.SequenceEqual(ascending) ? twice.SequenceEqual(ascending.Reverse()) : once.SequenceEqual(ascending.Reverse()) && twice.SequenceEqual(ascending));
+            Assert.Equal(once.OrderBy(p => p), once);
+            Assert.Equal(once.Reverse(), twice);
         }
 
         [Fact]
