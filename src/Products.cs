@@ -36,14 +36,14 @@ namespace DataGrid_Demo
 
         }
 
-        public void UpdateProduct(int ProducttID, string PName, int Price)
+        public void UpdateProduct(int ProductID, string PName, int Price)
         {
 
             OpenConnection();
             SqlCommand cmd;
 
 
-            cmd = new SqlCommand("Update Product set Name=@Name, Price=@Price Where ProductID=" + ProducttID + "", conn);
+            cmd = new SqlCommand("Update Product set Name=@Name, Price=@Price Where ProductID=" + ProductID + "", conn);
             cmd.Parameters.AddWithValue("@Name", (object)PName ?? string.Empty);
             cmd.Parameters.AddWithValue("@Price", Price);
 
