@@ -161,10 +161,10 @@ namespace DataGrid_Demo
             if (e.Item.ItemType == ListItemType.EditItem)
             {
 
-                TextBox _pidTB = (TextBox)e.Item.Cells[0].Controls[0];
-                _pidTB.Width = System.Web.UI.WebControls.Unit.Pixel(60);
-                TextBox _productNameTB = (TextBox)e.Item.Cells[1].Controls[0];
+                TextBox _productNameTB = (TextBox)e.Item.Cells[0].Controls[0];
                 _productNameTB.Width = System.Web.UI.WebControls.Unit.Pixel(60);
+                TextBox _priceTB = (TextBox)e.Item.Cells[1].Controls[0];
+                _priceTB.Width = System.Web.UI.WebControls.Unit.Pixel(60);
 
             }
 
