@@ -44,7 +44,7 @@ namespace DataGrid_Demo
 
 
             cmd = new SqlCommand("Update Product set Name=@Name, Price=@Price Where ProductID=" + ProductID + "", conn);
-            cmd.Parameters.AddWithValue("@Name", (object)PName ?? string.Empty);
+            cmd.Parameters.AddWithValue("@Name", PName ?? string.Empty);
             cmd.Parameters.AddWithValue("@Price", Price);
 
             try
@@ -81,8 +81,7 @@ namespace DataGrid_Demo
             SqlCommand cmd = new SqlCommand("Select count(*) from Product ", conn);
             try
             {
-                int count = Convert.ToInt32(cmd.ExecuteScalar().ToString());
-                return count;
+                return Convert.ToInt32(cmd.ExecuteScalar().ToString());
             }
             finally
             {
@@ -94,11 +93,10 @@ namespace DataGrid_Demo
            
             OpenConnection();
             SqlCommand cmd = new SqlCommand("Select count(*) from Product where Name like @alpha ", conn);
-            cmd.Parameters.AddWithValue("@alpha", (object)alpha ?? string.Empty);
+            cmd.Parameters.AddWithValue("@alpha", alpha ?? string.Empty);
             try
             {
-                int count = Convert.ToInt32(cmd.ExecuteScalar().ToString());
-                return count;
+                return Convert.ToInt32(cmd.ExecuteScalar().ToString());
             }
             finally
             {
@@ -145,7 +143,7 @@ namespace DataGrid_Demo
                     " WHERE ROW_NUMBER >= " + StartID + " and ROW_NUMBER <=" + EndID + " "
 
                 , conn);
-            da.SelectCommand.Parameters.AddWithValue("@alpha", (object)alpha ?? string.Empty);
+            da.SelectCommand.Parameters.AddWithValue("@alpha", alpha ?? string.Empty);
 
             try
             {
